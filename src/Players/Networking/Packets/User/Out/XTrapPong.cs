@@ -1,0 +1,18 @@
+using Fiesta.Networking.Packets;
+
+using Fiesta.Players.Networking;
+
+namespace Login.Players.Networking.Packets.User.Out
+{
+	[PacketType( (Fiesta.Game.Networking.PacketTypes.USER)773 )]
+	public class XTrapPong : OutPacket
+	{
+		public XTrapPong( bool isAllowed )
+		{
+			if ( isAllowed )
+				WriteInt16( 1 );
+			else
+				WriteInt16( 0 );
+		}
+	}
+}
