@@ -50,8 +50,8 @@ namespace Login
 		public static void Load()
 		{
 			// Load our configs
-			_serverInfo = ServerInfo.Load( "D:\\Projects\\Fiesta\\Visual Studio\\Fiesta\\Servers\\Emulator\\Data\\Config\\ServerInfo.json" );
-			_databaseInfo = DatabaseInfo.Load( "D:\\Projects\\Fiesta\\Visual Studio\\Fiesta\\Servers\\Emulator\\Data\\Config\\DatabaseInfo.json" );
+			_serverInfo = ServerInfo.Load( "Data/Config/ServerInfo.json" );
+			_databaseInfo = DatabaseInfo.Load( "Data/Config/DatabaseInfo.json" );
 
 			// Store our server info stuffs for future use
 			_loginServerInfo = _serverInfo.Login;

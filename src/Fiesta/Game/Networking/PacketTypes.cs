@@ -1,0 +1,9 @@
+namespace Fiesta.Game.Networking
+{
+	public static class PacketTypes
+	{
+		public enum USER : ushort
+		{
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace Fiesta.Networking.Packets
+{
+	public enum PaddingDirection
+	{
+		RIGHT
+	}
+}
