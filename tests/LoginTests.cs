@@ -212,8 +212,11 @@ namespace Login.Tests
 		public void WorldAuthenticationTakesAnOfflineWorldOnly()
 		{
 			World( 0, 2 );
+			NetworkStream withoutStatus = Connect( 9011 );
+			Send( withoutStatus, 257, 1 );
+			Receive( withoutStatus, 259 );
 
-			foreach ( byte id in new byte[] { 0, 9 } )
+			foreach ( byte id in new byte[] { 0, 1, 9 } )
 			{
 				NetworkStream world = Connect( 9011 );
 				Send( world, 257, id );

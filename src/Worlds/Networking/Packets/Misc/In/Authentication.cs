@@ -25,7 +25,7 @@ namespace Login.Worlds.Networking.Packets.Misc.In
 				if ( world != null )
 				{
 					// WorldID wasn't already in use, assign to client
-					if ( world.Status == World.WorldStatus.OFFLINE )
+					if ( world.Status == World.WorldStatus.OFFLINE && WorldManager.GetWorldConnection( worldID ) == null )
 						client.World = world;
 				}
 			}
