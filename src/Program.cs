@@ -57,7 +57,7 @@ namespace Login
 			_loginServerInfo = _serverInfo.Login;
 
 			// Set up our database things
-			DatabaseManager.OnClosed = new Action<string>( OnDatabaseClosed );
+			DatabaseManager.OnClosed = OnDatabaseClosed;
 			if ( _databaseInfo.ContainsKey( "Account" ) )
 			{
 				DatabaseInfo.Info dbInfo = _databaseInfo[ "Account" ];

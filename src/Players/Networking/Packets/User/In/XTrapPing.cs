@@ -16,8 +16,8 @@ namespace Login.Players.Networking.Packets.User.In
 		public static void Handle( PlayerConnection client, InPacket packet )
 		{
             // This is an empty packet
-            using ( XTrapPong XTrapPong = new XTrapPong( true ) )
-                client.Send( XTrapPong );
+            using ( XTrapPong xTrapPong = new XTrapPong( true ) )
+                client.Send( xTrapPong );
         }
 	}
 }
